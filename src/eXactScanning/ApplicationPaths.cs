@@ -25,7 +25,7 @@ namespace eXactScanning
         /// </summary>
         internal string GetStandardsDirectory(EFilterPosition position)
         {
-            return position == EFilterPosition.IP1 ? _M1standardsDataDirectory : _M0standardsDataDirectory;
+            return position == EFilterPosition.M1 ? _M1standardsDataDirectory : _M0standardsDataDirectory;
         }
 
         /// <summary>

@@ -191,8 +191,7 @@ namespace eXactScanning
 		}
 
 		/// <summary>
-		/// M0 and M1 both read the base reflectance array; M2 and M3 read their own arrays from the
-		/// packet.
+		/// Each condition reads its own array from the packet.
 		/// </summary>
 		private double[] GetReflectancesForCurrentFilter(SpectralPacket patch)
 		{
@@ -200,7 +199,7 @@ namespace eXactScanning
 			{
 				case EMeasurementCondition.M0:
 				case EMeasurementCondition.M1:
-					return patch.Reflectances;
+					return patch.GetReflectances(MeasurementCondition);
 				case EMeasurementCondition.M2:
 					return patch.M2;
 				case EMeasurementCondition.M3:

@@ -51,10 +51,10 @@ namespace eXactScanning
             isSpotDensity = true;
             isLab = true;
             isSpectral = true;
-            illumObs = EIllumObs.kD65Deg2Obs;
-            densityStatus = EDensityStatus.kStatusI;
-            whiteBase = EWhiteBase.kWhiteBase_ABS;
-            measCondition = EMeasurementCondition.kMEASUREMENT_CONDITION_M0;
+            illumObs = EIllumObs.D65_2;
+            densityStatus = EDensityStatus.STATUS_I;
+            whiteBase = EWhiteBase.Absolute;
+            measCondition = EMeasurementCondition.M0;
         }
     }
 }

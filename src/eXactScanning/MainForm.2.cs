@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 
 using AlraLio.ColorEnumerations;
-using AlraLio.ColorEnumerations.ColorStructs;
+using static AlraLio.ColorEnumerations.ColorStructs;
 using AlraLio.ColorMath;
 
 using Dundas.Charting.WinControl;
@@ -126,7 +126,7 @@ namespace eXactScanning
 
             // Paper reflectances are only passed when the white base is the paper; otherwise they
             // stay null. Only the first strip's paper values are used for every packet.
-            if (_whiteBase == EWhiteBase.eUse_Paper && samplePackets.Count > 0)
+            if (_whiteBase == EWhiteBase.Paper && samplePackets.Count > 0)
             {
                 smppaperRefls = GetSampleStrips()[0].paperRefls[SelectedMeasurementCondition];
             }
@@ -134,7 +134,7 @@ namespace eXactScanning
             // Get standard strip and M2 condition for paper flute correction
             double[] stdPaperRefls = null;
 
-            if (_whiteBase == EWhiteBase.eUse_Paper && standardPackets.Count > 0)
+            if (_whiteBase == EWhiteBase.Paper && standardPackets.Count > 0)
             {
                 stdPaperRefls = GetStandardStrips()[0].paperRefls[SelectedMeasurementCondition];
             }
@@ -685,7 +685,7 @@ namespace eXactScanning
             }
 
             // Show M0/M1 controls if this is a device that is M0/M1-capable, or if the filter is in the M1 position.
-            if (_deviceIsM0M1Capable || _filterPosition == EFilterPosition.eM1_FilterIn)
+            if (_deviceIsM0M1Capable || _filterPosition == EFilterPosition.M1)
             {
                 btnM1.Visible = true;
                 chkM1.Visible = true;
@@ -705,7 +705,7 @@ namespace eXactScanning
         private bool PaperMeasurementIsNeeded()
         {
             // An M0/M1-capable device measuring against absolute white needs no paper reading.
-            if ((_deviceIsM0M1Capable) && (_whiteBase == EWhiteBase.eWhite))
+            if ((_deviceIsM0M1Capable) && (_whiteBase == EWhiteBase.Absolute))
             {
                 return false;
             }
@@ -721,7 +721,7 @@ namespace eXactScanning
         {
             // Only the paper data for the current filter position is cleared, which marks it as
             // needing a new measurement.
-            if (_filterPosition == EFilterPosition.eM0_FilterOut)
+            if (_filterPosition == EFilterPosition.M0M2M3)
             {
                 _paperRefls.M0[0] = 0.0;
             }
@@ -731,10 +731,10 @@ namespace eXactScanning
             }
 
             // The device takes 0 for filter out (M0) and 1 for filter in (M1).
-            int filterPositionParameter = 0; // EFilterPosition.eM0_FilterOut
-            if (_filterPosition == EFilterPosition.eM1_FilterIn)
+            int filterPositionParameter = 0; // EFilterPosition.M0M2M3
+            if (_filterPosition == EFilterPosition.M1)
             {
-                filterPositionParameter = 1; // EFilterPosition.eM1_FilterIn
+                filterPositionParameter = 1; // EFilterPosition.M1
             }
 
             string cmd = string.Format("TaskListPaper Set {0}", filterPositionParameter);
@@ -829,7 +829,7 @@ namespace eXactScanning
             {
                 // With the M1 filter in, the device returns a single spectral set; the counts here
                 // must match ConditionAtIndex.
-                if (_filterPosition == EFilterPosition.eM1_FilterIn)
+                if (_filterPosition == EFilterPosition.M1)
                 {
                     return 1;
                 }
@@ -914,16 +914,16 @@ namespace eXactScanning
             SpectralPacket packet;
             // With the filter out, all conditions are kept on the packet; with the filter in, only
             // M1 exists.
-            if (_filterPosition != EFilterPosition.eM1_FilterIn)
+            if (_filterPosition != EFilterPosition.M1)
             {
-                packet = new SpectralPacket(idx, spectralData.M0, EMeasurementCondition.eM0, position);
+                packet = new SpectralPacket(idx, spectralData.M0, EMeasurementCondition.M0, position);
                 packet.M1 = spectralData.M1;
                 packet.M2 = spectralData.M2;
                 packet.M3 = spectralData.M3;
             }
             else
             {
-                packet = new SpectralPacket(idx, spectralData.M1, EMeasurementCondition.eM1, position);
+                packet = new SpectralPacket(idx, spectralData.M1, EMeasurementCondition.M1, position);
             }
 
             // An existing patch at this index is replaced in place; otherwise the packet is
@@ -1079,16 +1079,16 @@ namespace eXactScanning
                 SpectralPacket packet;
                 // The same spectralData arrays are reused for every patch, so packets share these
                 // arrays unless SpectralPacket copies them.
-                if (_filterPosition == EFilterPosition.eM0_FilterOut)
+                if (_filterPosition == EFilterPosition.M0M2M3)
                 {
-                    packet = new SpectralPacket(i, spectralData.M0, EMeasurementCondition.eM0, position);
+                    packet = new SpectralPacket(i, spectralData.M0, EMeasurementCondition.M0, position);
                     packet.M1 = spectralData.M1;
                     packet.M2 = spectralData.M2;
                     packet.M3 = spectralData.M3;
                 }
                 else
                 {
-                    packet = new SpectralPacket(i, spectralData.M1, EMeasurementCondition.eM1, position);
+                    packet = new SpectralPacket(i, spectralData.M1, EMeasurementCondition.M1, position);
                 }
                 patchPackets.Add(packet);
             }
@@ -1102,20 +1102,20 @@ namespace eXactScanning
         /// </summary>
         private EMeasurementCondition ConditionAtIndex(int index)
         {
-            if (_filterPosition == EFilterPosition.eM0_FilterOut)
+            if (_filterPosition == EFilterPosition.M0M2M3)
             {
                 if (_deviceIsM0M1Capable)
                 {
                     switch (index)
                     {
                         case 0:
-                            return EMeasurementCondition.eM0;
+                            return EMeasurementCondition.M0;
                         case 1:
-                            return EMeasurementCondition.eM1;
+                            return EMeasurementCondition.M1;
                         case 2:
-                            return EMeasurementCondition.eM2;
+                            return EMeasurementCondition.M2;
                         case 3:
-                            return EMeasurementCondition.eM3;
+                            return EMeasurementCondition.M3;
                         default:
                             throw new ArgumentOutOfRangeException(
                                 "index",
@@ -1129,11 +1129,11 @@ namespace eXactScanning
                     switch (index)
                     {
                         case 0:
-                            return EMeasurementCondition.eM0;
+                            return EMeasurementCondition.M0;
                         case 1:
-                            return EMeasurementCondition.eM2;
+                            return EMeasurementCondition.M2;
                         case 2:
-                            return EMeasurementCondition.eM3;
+                            return EMeasurementCondition.M3;
                         default:
                             throw new ArgumentOutOfRangeException(
                                 "index",
@@ -1147,7 +1147,7 @@ namespace eXactScanning
             {
                 if (index == 0)
                 {
-                    return EMeasurementCondition.eM1;
+                    return EMeasurementCondition.M1;
                 }
                 else
                 {
@@ -1182,10 +1182,10 @@ namespace eXactScanning
                 // Get the type of scanner we are connected to - Xcite or Xp
                 _isXp = value.IndexOf("Xp") > 0;
                 btnM3.Visible = !_isXp;
-                if (_isXp && SelectedMeasurementCondition == EMeasurementCondition.eM3)
+                if (_isXp && SelectedMeasurementCondition == EMeasurementCondition.M3)
                 {
                     // Force XP users to start with M0 (don't allow this to be left M3 from a prior setting)
-                    SelectedMeasurementCondition = EMeasurementCondition.eM0;
+                    SelectedMeasurementCondition = EMeasurementCondition.M0;
                 }
 
                 // Build a nice version-information string to include in the set of messages shown to the user.
@@ -1228,9 +1228,9 @@ namespace eXactScanning
             if (value == "1")
             {
                 // M1 Setup
-                if (_filterPosition != EFilterPosition.eM1_FilterIn)
+                if (_filterPosition != EFilterPosition.M1)
                 {
-                    _filterPosition = EFilterPosition.eM1_FilterIn;
+                    _filterPosition = EFilterPosition.M1;
 
                     btnM1.Checked = true;
                     btnM0.Visible = false;
@@ -1256,19 +1256,19 @@ namespace eXactScanning
             else
             {
                 // M0 Setup
-                if (_filterPosition != EFilterPosition.eM0_FilterOut)
+                if (_filterPosition != EFilterPosition.M0M2M3)
                 {
-                    _filterPosition = EFilterPosition.eM0_FilterOut;
+                    _filterPosition = EFilterPosition.M0M2M3;
 
                     btnM0.Visible = true;
                     btnM2.Visible = true;
                     // The saved button state picks the condition: M2 first, then M3, otherwise M0.
-                    SelectedMeasurementCondition = (Properties.Settings.Default.BTN_M2 ? EMeasurementCondition.eM2 : (Properties.Settings.Default.BTN_M3 ? EMeasurementCondition.eM3 : EMeasurementCondition.eM0));
+                    SelectedMeasurementCondition = (Properties.Settings.Default.BTN_M2 ? EMeasurementCondition.M2 : (Properties.Settings.Default.BTN_M3 ? EMeasurementCondition.M3 : EMeasurementCondition.M0));
                     btnM3.Visible = !_isXp;
-                    if (_isXp && SelectedMeasurementCondition == EMeasurementCondition.eM3)
+                    if (_isXp && SelectedMeasurementCondition == EMeasurementCondition.M3)
                     {
                         // Force XP users to start with M0 (don't allow this to be left M3 from a prior setting)
-                        SelectedMeasurementCondition = EMeasurementCondition.eM0;
+                        SelectedMeasurementCondition = EMeasurementCondition.M0;
                     }
 
                     _paperRefls.M1[0] = 0.0;

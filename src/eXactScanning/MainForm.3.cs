@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using System.Collections.Generic;
-using eXactScanning.raw_data_comparisons;
-using AlraLio.ColorLibIII;
 using Dundas.Charting.WinControl;
 using AlraLio.ColorEnumerations;
 using eXactScanning.Properties;
@@ -53,7 +51,7 @@ namespace eXactScanning
 
                 // The filter position and version are cleared so that they are read again from
                 // whichever instrument connects next.
-                _filterPosition = EFilterPosition.UnknownFilter;
+                _filterPosition = EFilterPosition.UNKNOWN;
                 _version = "";
                 exactStatus.Text = Resources.NotConnected;
                 exactStatus.ForeColor = Color.Red;
@@ -419,7 +417,7 @@ namespace eXactScanning
             opts.isClipboard = cbxFormat.SelectedIndex == 2 || cbxFormat.SelectedIndex == 1;
             opts.isM0 = chkM0.Checked;
             // M1 output is forced on when the source filter is M1, whatever the checkbox says.
-            opts.isM1 = chkM1.Checked || _filterPosition == EFilterPosition.M1Filter; // Auto convert if M0M1 source
+            opts.isM1 = chkM1.Checked || _filterPosition == EFilterPosition.M1; // Auto convert if M0M1 source
             opts.isM2 = chkM2.Checked;
             opts.isM3 = chkM3.Checked;
             opts.isDataTime = chkDate.Checked;
@@ -460,8 +458,8 @@ namespace eXactScanning
                 case -1: // CGATS
                     // For CGATS the measurement condition in the header is M1 when the filter is
                     // M1. Otherwise it is the condition the user selected.
-                    if (_filterPosition == EFilterPosition.M1Filter)
-                        opts.measCondition = EMeasurementCondition.emM1; // Auto convert if M0M1 source
+                    if (_filterPosition == EFilterPosition.M1)
+                        opts.measCondition = EMeasurementCondition.M1; // Auto convert if M0M1 source
                     else
                         opts.measCondition = this.SelectedMeasurementCondition;
                     result = StripData.SaveStripDataToCGATS(GetSampleStrips(), txtExportPath.Text, opts);
@@ -558,30 +556,30 @@ namespace eXactScanning
 
             switch (cbxStatusDensity.SelectedIndex)
             {
-                case 0: _densityStatus = EDensityStatus.DensityStatusI; break;
-                case 1: _densityStatus = EDensityStatus.DensityStatusT; break;
-                case 2: _densityStatus = EDensityStatus.DensityStatusA; break;
+                case 0: _densityStatus = EDensityStatus.STATUS_E; break;
+                case 1: _densityStatus = EDensityStatus.STATUS_T; break;
+                case 2: _densityStatus = EDensityStatus.STATUS_A; break;
                 // Any index out of range resets the combo box to its default, so the field behind
                 // it always holds a valid value.
-                default: cbxStatusDensity.SelectedIndex = 1; _densityStatus = EDensityStatus.DensityStatusT; break;
+                default: cbxStatusDensity.SelectedIndex = 1; _densityStatus = EDensityStatus.STATUS_T; break;
             }
             grpDensity.Text = cbxStatusDensity.Text;
             this.zoomChart.Title = cbxStatusDensity.Text;
 
             switch (cbxDensityBase.SelectedIndex)
             {
-                case 1: _whiteBase = EWhiteBase.WhiteBaseDIN; break;
-                default: cbxDensityBase.SelectedIndex = 0; _whiteBase = EWhiteBase.WhiteBaseISO; break;
+                case 1: _whiteBase = EWhiteBase.Paper; break;
+                default: cbxDensityBase.SelectedIndex = 0; _whiteBase = EWhiteBase.Absolute; break;
             }
 
 
             switch (cbxIllumObs.SelectedIndex)
             {
-                case 0: _illumObs = EIllumObs.IO2D50; break;
-                case 1: _illumObs = EIllumObs.IO2D65; break;
-                case 2: _illumObs = EIllumObs.IO10D50; break;
-                case 3: _illumObs = EIllumObs.IO10D65; break;
-                default: cbxIllumObs.SelectedIndex = 0; _illumObs = EIllumObs.IO2D50; break;
+                case 0: _illumObs = EIllumObs.D50_2; break;
+                case 1: _illumObs = EIllumObs.D65_2; break;
+                case 2: _illumObs = EIllumObs.D50_10; break;
+                case 3: _illumObs = EIllumObs.D65_10; break;
+                default: cbxIllumObs.SelectedIndex = 0; _illumObs = EIllumObs.D50_2; break;
             }
             grpLab.Text = String.Format("{0} ({1})", "L*a*b*C*h°", cbxIllumObs.Text);
 
@@ -647,10 +645,10 @@ namespace eXactScanning
                 ExportOptions opts = new ExportOptions();
                 // Which M columns are saved depends on the filter position. M0M1 saves M0, M2 and
                 // M3, and M1 saves only M1.
-                opts.isM0 = (_filterPosition == EFilterPosition.M0M1Filter);
-                opts.isM1 = (_filterPosition == EFilterPosition.M1Filter);
-                opts.isM2 = (_filterPosition == EFilterPosition.M0M1Filter);
-                opts.isM3 = (_filterPosition == EFilterPosition.M0M1Filter);
+                opts.isM0 = (_filterPosition == EFilterPosition.M0M2M3);
+                opts.isM1 = (_filterPosition == EFilterPosition.M1);
+                opts.isM2 = (_filterPosition == EFilterPosition.M0M2M3);
+                opts.isM3 = (_filterPosition == EFilterPosition.M0M2M3);
 
                 StripData.SaveStripDataToCSV(GetStandardStrips(), path, opts);
                 RefreshStandardList();
@@ -847,12 +845,12 @@ namespace eXactScanning
             // Only the one being set acts, so the reset happens once.
             if (btn.Checked)
             {
-                if (_filterPosition == EFilterPosition.M0M1Filter)
+                if (_filterPosition == EFilterPosition.M0M2M3)
                 {
                     // The remembered M-mode choice is only updated on M0M1 instruments.
-                    Settings.Default.BTN_M0M1 = (SelectedMeasurementCondition == EMeasurementCondition.emM0) || (SelectedMeasurementCondition == EMeasurementCondition.emM1);
-                    Settings.Default.BTN_M2 = (SelectedMeasurementCondition == EMeasurementCondition.emM2);
-                    Settings.Default.BTN_M3 = (SelectedMeasurementCondition == EMeasurementCondition.emM3);
+                    Settings.Default.BTN_M0M1 = (SelectedMeasurementCondition == EMeasurementCondition.M0) || (SelectedMeasurementCondition == EMeasurementCondition.M1);
+                    Settings.Default.BTN_M2 = (SelectedMeasurementCondition == EMeasurementCondition.M2);
+                    Settings.Default.BTN_M3 = (SelectedMeasurementCondition == EMeasurementCondition.M3);
                 }
                 Reset();
                 RefreshDisplayedData();
@@ -916,11 +914,11 @@ namespace eXactScanning
 
                 if(subStr.Length > 100)
                 {
-                    _filterPosition = EFilterPosition.M0M1Filter;
+                    _filterPosition = EFilterPosition.M0M2M3;
                 }
                 else
                 {
-                    _filterPosition = EFilterPosition.M0M1Filter;
+                    _filterPosition = EFilterPosition.M0M2M3;
                 }
 
                 // Patch Count

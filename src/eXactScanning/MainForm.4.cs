@@ -7,16 +7,6 @@ using XCtrls;
 namespace eXactScanning {
     public partial class MainForm : Form, IRegionEvaluatorView
     {
-        private bool _isSpotMode;
-        private IContainer components;
-        private BitmapButton btnStart;
-        private BitmapButton btnCancel;
-        private BitmapButton btnPaper;
-        private TextBox txtPatchCount;
-        private TextBox txtPatchWidth;
-        private TextBox txtStripCount;
-        private BitmapButton btnSpot;
-
         private void btnSpot_Click(object sender, EventArgs e)
         {
             // Clicks while the scanner is disconnected do nothing, so no controls are locked or

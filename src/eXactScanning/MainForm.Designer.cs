@@ -2,8 +2,6 @@
 namespace eXactScanning
 {
 	using System;
-	using AlraLio.ColorLibIII;
-	using AlraLio.ColorLibIII.Exact;
 
 
 	public partial class MainForm : System.Windows.Forms.Form, IRegionEvaluatorView
@@ -1604,6 +1602,7 @@ namespace eXactScanning
 			this.Name = "MainForm";
 			this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing_1);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
 			this.groupBox3.ResumeLayout(false);
 			this.groupBox3.PerformLayout();
 			this.grpDebug.ResumeLayout(false);

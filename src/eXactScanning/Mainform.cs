@@ -14,11 +14,9 @@ using System.Globalization;
 using Microsoft.Win32;
 
 using Dundas.Charting.WinControl;
-using Dundas.Charting.NitroUI;
-using CheckForUpdate;
 
 using AlraLio.ColorEnumerations;
-using AlraLio.ColorEnumerations.ColorStructs;
+using static AlraLio.ColorEnumerations.ColorStructs;
 using AlraLio.ColorMath;
 
 namespace eXactScanning
@@ -60,7 +58,7 @@ namespace eXactScanning
         private List<StripData> _sampleStrips = new List<StripData>();
         private List<SpectralPacket> _samplePackets = new List<SpectralPacket>();
 
-        private EFilterPosition _filterPosition = EFilterPosition.FILTER_AFTER;
+        private EFilterPosition _filterPosition = EFilterPosition.UNKNOWN;
 
         private EIllumObs _illumObs;
         private EDensityStatus _densityStatus;
@@ -74,6 +72,8 @@ namespace eXactScanning
         private const int CBXFORMAT_EXCELAPP = 1;
         private const int CBXFORMAT_CLIPBOARD = 2;
         private const int CBXFORMAT_CGATS = -1;
+
+        private const int kNumWavePoints = 31;
 
         private Version version = System.Reflection.Assembly.GetEntryAssembly().GetName().Version;
 
@@ -667,7 +667,7 @@ namespace eXactScanning
                     throw new Exception();
 
                 int filterPosition = 0;
-                if (_filterPosition == EFilterPosition.FILTER_BEFORE)
+                if (_filterPosition == EFilterPosition.M1)
                     filterPosition = 1;
 
                 if (spectro.Execute(String.Format("TaskList Set FilterPosition {0}", filterPosition)) == "")
@@ -851,7 +851,7 @@ namespace eXactScanning
             packet = GetSamplePackets()[selection - 1];
 
             double[] paperRefls = null;
-            if (_whiteBase == EWhiteBase.PAPER)
+            if (_whiteBase == EWhiteBase.Paper)
                 paperRefls = GetSampleStrips()[0].paperRefls[SelectedMeasurementCondition];
 
             double[] refls = packet.GetReflectances(SelectedMeasurementCondition);
@@ -875,15 +875,15 @@ namespace eXactScanning
                     CIELCHCOORD stdLch = ColorLib.ReflToCIELCh(stdRefls, _illumObs);
                     double deltaH = ColorLib.LabToDH(ref stdLab, ref lab);
 
-                    EDEType deType = EDEType.DE76;
+                    EDEType deType = EDEType.DE_LAB;
                     if (btnDE00.Checked)
-                        deType = EDEType.DE2000;
+                        deType = EDEType.DE_2000;
 
                     double deltaE = ColorLib.CalculateDE(stdLab, lab, deType, 1.0, 1.0);
                     SetPrimaryData(lab.L - stdLab.L, lab.a - stdLab.a, lab.b - stdLab.b, lch.C - stdLch.C, deltaH, deltaE);
 
                     double[] stdPaperRefls = null;
-                    if (_whiteBase == EWhiteBase.PAPER)
+                    if (_whiteBase == EWhiteBase.Paper)
                         stdPaperRefls = GetStandardStrips()[0].paperRefls[SelectedMeasurementCondition];
 
                     DENSITYSTRUCT stdDensities = ColorLib.ReflToDensities(stdRefls, stdPaperRefls, _densityStatus);
@@ -897,10 +897,10 @@ namespace eXactScanning
                     {
                         // Dmax.Calculate may throw; that case is shown as a spot-colour error
                         // rather than ending the update.
-                        Dmax.Result stdSpot = Dmax.Calculate(stdRefls, _whiteBase == EWhiteBase.PAPER ? stdPaperRefls : null, null);
+                        Dmax.Result stdSpot = Dmax.Calculate(stdRefls, _whiteBase == EWhiteBase.Paper ? stdPaperRefls : null, null);
                         // The sample's Dmax is evaluated at the standard's peak wavelength so the
                         // delta compares like with like.
-                        Dmax.Result smpSpot = Dmax.Calculate(refls, _whiteBase == EWhiteBase.PAPER ? paperRefls : null, stdSpot.PeakWavelength);
+                        Dmax.Result smpSpot = Dmax.Calculate(refls, _whiteBase == EWhiteBase.Paper ? paperRefls : null, stdSpot.PeakWavelength);
                         SetSpotColorDensityData(smpSpot);
                         SetDeltaSpotDensityData(smpSpot, stdSpot);
                     }
@@ -918,7 +918,7 @@ namespace eXactScanning
 
                 try
                 {
-                    Dmax.Result smpSpot = Dmax.Calculate(refls, _whiteBase == EWhiteBase.PAPER ? paperRefls : null, null);
+                    Dmax.Result smpSpot = Dmax.Calculate(refls, _whiteBase == EWhiteBase.Paper ? paperRefls : null, null);
                     SetSpotColorDensityData(smpSpot);
                 }
                 catch (Exception)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using AlraLio.ColorMath;
 using AlraLio.ColorEnumerations;
-using AlraLio.ColorEnumerations.ColorStructs;
+using static AlraLio.ColorEnumerations.ColorStructs;
 
 namespace eXactScanning
 {
@@ -56,10 +56,10 @@ namespace eXactScanning
 
             switch (reflsCondition)
             {
-                case EMeasurementCondition.kMEASUREMENT_CONDITION_M0:
+                case EMeasurementCondition.M0:
                     _m1Index = REFL_INDEX_M1_WITH_M0;
                     break;
-                case EMeasurementCondition.kMEASUREMENT_CONDITION_M1:
+                case EMeasurementCondition.M1:
                     _m1Index = REFL_INDEX_M0;
                     break;
                 default:
@@ -82,13 +82,13 @@ namespace eXactScanning
             // the setters do.
             switch (condition)
             {
-                case EMeasurementCondition.kMEASUREMENT_CONDITION_M0:
+                case EMeasurementCondition.M0:
                     return M0;
-                case EMeasurementCondition.kMEASUREMENT_CONDITION_M1:
+                case EMeasurementCondition.M1:
                     return M1;
-                case EMeasurementCondition.kMEASUREMENT_CONDITION_M2:
+                case EMeasurementCondition.M2:
                     return M2;
-                case EMeasurementCondition.kMEASUREMENT_CONDITION_M3:
+                case EMeasurementCondition.M3:
                     return M3;
                 default:
                     throw new ArgumentOutOfRangeException("condition", condition,
@@ -228,7 +228,7 @@ namespace eXactScanning
             {
                 // Uses slot 0 under D50/2° whatever illuminant the export options hold, so for an
                 // M1-built packet this is the M1 Lab.
-                return ColorLib.ReflToCIELab(_refls[REFL_INDEX_M0], EIllumObs.kD50Deg2Obs);
+                return ColorLib.ReflToCIELab(_refls[REFL_INDEX_M0], EIllumObs.D50_2);
             }
         }
 

@@ -4,7 +4,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using AlraLio.ColorEnumerations;
-using AlraLio.ColorEnumerations.ColorStructs;
+using static AlraLio.ColorEnumerations.ColorStructs;
 
 namespace eXactScanning
 {
@@ -375,7 +375,7 @@ namespace eXactScanning
                     // One array is shared by every pass, so each M slot ends up pointing at the
                     // same array, which holds the last set read.
                     double[] reflectance = new double[31];
-                    EMeasurementCondition cond = (dataSets > 1) ? EMeasurementCondition.eM0 : EMeasurementCondition.eM1;
+                    EMeasurementCondition cond = (dataSets > 1) ? EMeasurementCondition.M0 : EMeasurementCondition.M1;
                     SpectralPacket packet = new SpectralPacket(patchNo, reflectance, cond, tick);
                     // Process each spectral set of the row
                     for (int pass = 0, byteIndex = position; pass < dataSets; byteIndex += 10, pass++)
@@ -459,7 +459,7 @@ namespace eXactScanning
             if (options.isDensity)
             {
                 double[] pap = null;
-                if (options.whiteBase == EWhiteBase.eRelPaper)
+                if (options.whiteBase == EWhiteBase.Paper)
                     pap = smpPaper;
                 // A null paper spectrum gives absolute densities. Only eRelPaper passes the paper
                 // white, so the same strip can export both ways.
@@ -474,7 +474,7 @@ namespace eXactScanning
             if (options.isSpotDensity)
             {
                 Dmax.Result dmaxResult;
-                if (options.whiteBase == EWhiteBase.eRelPaper)
+                if (options.whiteBase == EWhiteBase.Paper)
                     dmaxResult = Dmax.Calculate(refls, smpPaper);
                 else
                     dmaxResult = Dmax.Calculate(refls, null);
@@ -538,14 +538,14 @@ namespace eXactScanning
                     string density;
                     switch (options.densityStatus)
                     {
-                        case EDensityStatus.eDS_ASTM:
+                        case EDensityStatus.STATUS_A:
                             density = "A"; break;
-                        case EDensityStatus.eDS_Status_E:
+                        case EDensityStatus.STATUS_E:
                             density = "E"; break;
                         default:
                             density = "T"; break;
                     }
-                    string smp = options.whiteBase == EWhiteBase.eRelPaper ? Properties.Resources.MinusPaper : Properties.Resources.Absolute;
+                    string smp = options.whiteBase == EWhiteBase.Paper ? Properties.Resources.MinusPaper : Properties.Resources.Absolute;
                     string measModes;
                     // Labels the modes by how many sets were measured. Both 1 and 2 sets report as
                     // M1.
@@ -704,8 +704,8 @@ namespace eXactScanning
         {
             try
             {
-                Cgats.CgatsFileFactory cgatsFactory = new Cgats.CgatsFileFactory();
-                Cgats.ColorCalculationSettings colorCalculationSettings = new Cgats.ColorCalculationSettings(options.measCondition, 
+                CgatsFileFactory cgatsFactory = new CgatsFileFactory();
+                ColorCalculationSettings colorCalculationSettings = new ColorCalculationSettings(options.measCondition, 
                     options.whiteBase, options.illumObs, options.densityStatus);
 
                 cgatsFactory.CreateCgatsFile(path, "Contoso eXact DataMeasure", spectro.GetSerialNum(), colorCalculationSettings, stripData);

@@ -42,7 +42,7 @@ namespace AlraLio.ColorEnumerations
 			if (!_wasIsSpectroEyeEnabledInitialized) throw new ApplicationException("You cannot call the method 'GetDefaultCalSpace()' or 'GetDefaultCalSpace(bool)' without first calling 'SetSpectroEyeEnabled()'");
 			// Capricorn takes precedence over the SpectroEye setting.
 			if (isCapricorn) return ECalSpaceType.ALRALIO08;
-			return _isSpectroEyeEnabled ? ECalSpaceType.SPECTROEYE : ECalSpaceType.CAPELLA;
+			return _isSpectroEyeEnabled ? ECalSpaceType.FORMER_GT : ECalSpaceType.FORMER_XR;
 		}
 
 		public static ECalSpaceType GetDefaultCalSpace()
