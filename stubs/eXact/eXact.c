@@ -20,7 +20,7 @@ typedef struct { int mask; double v[4][NW]; } Meas;    /* one reading: sets M0..
 typedef struct { int n; Meas *p; } Strip;
 typedef struct {                                       /* fields of a target or raw scan file */
     char model[256], serial[128], area[128];
-    int filter, m0m1, nstrips; double width;
+    int filter, m0m1, noparam, nstrips; double width;
     Meas paper; Strip s[MAXSTRIPS];
 } Target;
 
@@ -81,7 +81,8 @@ static int parse(const char *path, Target *t) {
         for (c = k + strlen(k); c > k && (c[-1] == ' ' || c[-1] == '\t'); ) *--c = 0;
         if (ln == 1) {                                /* patchCount/patchWidth,stripCount */
             c = strchr(k, '/');
-            ok = c && num(c + 1, &t->width, &e) && *e == ',' && t->width > 0;
+            if ((a = c ? strchr(c, ',') : NULL)) *a = ' ';   /* so the width's number ends there */
+            ok = a && num(c + 1, &t->width, &e) && *e == ' ' && t->width > 0;
             continue;
         }
         if (!*k) continue;
@@ -93,6 +94,7 @@ static int parse(const char *path, Target *t) {
         else if (!strcmp(k, "area")) snprintf(t->area, sizeof t->area, "%s", a);
         else if (!strcmp(k, "filter")) ok = integer(a, &t->filter) && (t->filter | 1) == 1;
         else if (!strcmp(k, "m0m1")) ok = integer(a, &t->m0m1) && (t->m0m1 | 1) == 1;
+        else if (!strcmp(k, "m0m1param")) ok = t->noparam = !strcmp(a, "none");  /* the parameter can't be read */
         else if (!strcmp(k, "strip")) {
             ok = integer(a, &s) && s == t->nstrips + 1 && s <= MAXSTRIPS;
             if (ok) st = &t->s[t->nstrips++];
@@ -275,7 +277,8 @@ const char *Execute(const char *cmd) {
     if (is("Version", 0)) return *tg.model ? strcpy(out, tg.model) : bad(E_CMD);
     if (is("Scan Get Preparedness", 0)) return flag(1);
     if (is("Meas Get FilterPosition", 0)) return flag(tg.filter);
-    if (is("System Query M0M1Compliant", 0) || is("Param Get M0M1Compliant", 0)) return flag(tg.m0m1);
+    if (is("System Query M0M1Compliant", 0)) return flag(tg.m0m1);
+    if (is("Param Get M0M1Compliant", 0)) return tg.noparam ? bad(E_DATA) : flag(tg.m0m1);
     if (is("Menu Go Sync", 0) || is("Menu Close", 0) || is("TaskList Delete All", 0) || is("TaskList New", 0)
         || is("TaskList Set Name", 1) || is("TaskList Store", 0) || is("TaskList Update Results", 0)
         || is("Strip Store", 0)) return ok();
