@@ -713,7 +713,7 @@ namespace eXactScanning
             {
                 // A zero in the first wavelength of the paper reflectances is used as the "paper
                 // not measured" marker for that filter state.
-                return (_paperRefls.M0[0] != 0.0) || (_paperRefls.M1[0] != 0.0);
+                return (_paperRefls.M0[0] == 0.0) && (_paperRefls.M1[0] == 0.0);
             }
         }
 

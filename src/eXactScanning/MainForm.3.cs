@@ -80,7 +80,7 @@ namespace eXactScanning
                     if (response == "")
                     {
                         eXact.Disconnect();
-                        // The timer is not restarted on this path.
+                        timer1.Start();
                         return;
                     }
                     _deviceIsM0M1Capable = (response == "1");
@@ -649,6 +649,7 @@ namespace eXactScanning
                 opts.isM1 = (_filterPosition == EFilterPosition.M1);
                 opts.isM2 = (_filterPosition == EFilterPosition.M0M2M3);
                 opts.isM3 = (_filterPosition == EFilterPosition.M0M2M3);
+                opts.isSpotDensity = false;
 
                 StripData.SaveStripDataToCSV(GetStandardStrips(), path, opts);
                 RefreshStandardList();
@@ -677,9 +678,7 @@ namespace eXactScanning
             _currentStripIndex = 1;
             StripLength = 0;
             ResetTaskList();
-            _standardPackets.Clear();
             SetSampleStrips(new List<StripData>());
-            SetStandardStrips(new List<StripData>());
             ConfigureUserInterface();
             // Index 1 is the lowest position SetSelection allows.
             SetSelection(1);

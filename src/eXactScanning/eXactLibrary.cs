@@ -389,9 +389,9 @@ namespace eXactScanning
                             switch (pass)
                             {
                                 case 0: packet.M0 = reflectance; break;
-                                case 1: packet.M1 = reflectance; break;
-                                case 2: packet.M2 = reflectance; break;
-                                case 3: packet.M3 = reflectance; break;
+                                case 1: packet.M2 = reflectance; break;
+                                case 2: packet.M3 = reflectance; break;
+                                case 3: packet.M1 = reflectance; break;
                             }
                         else
                             packet.M1 = reflectance;
