@@ -20,7 +20,7 @@ namespace eXactScanning
         private readonly string _M1standardsDataDirectory = Path.Combine(GetProgramDataDirectory(), CompanyName, ApplicationName, "M1Standards");
 
         /// <summary>
-        /// IP1 maps to the M1 standards folder; every other filter position, including any added
+        /// M1 maps to the M1 standards folder; every other filter position, including any added
         /// later, falls back to the M0 folder.
         /// </summary>
         internal string GetStandardsDirectory(EFilterPosition position)
