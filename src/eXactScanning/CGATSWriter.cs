@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using AlraLio.ColorEnumerations;
@@ -151,14 +152,14 @@ namespace eXactScanning
 					if (OutputLabData)
 					{
 						var colorLab = ColorLib.ReflToCIELab(reflectances, IlluminantObserver);
-						writer.Write("\t{0}\t{1}\t{2}", colorLab.L.ToString("F2"), colorLab.a.ToString("F2"), colorLab.b.ToString("F2"));
+						writer.Write("\t{0}\t{1}\t{2}", colorLab.L.ToString("F2", CultureInfo.InvariantCulture), colorLab.a.ToString("F2", CultureInfo.InvariantCulture), colorLab.b.ToString("F2", CultureInfo.InvariantCulture));
 					}
 
 					if (OutputDensityData)
 					{
 						// The K column takes the visual density v, not a separate black channel.
 						var densityReadings = ColorLib.ReflToDensities(reflectances, null, DensityStatus);
-						writer.Write("\t{0}\t{1}\t{2}\t{3}", densityReadings.c.ToString("F2"), densityReadings.m.ToString("F2"), densityReadings.y.ToString("F2"), densityReadings.v.ToString("F2"));
+						writer.Write("\t{0}\t{1}\t{2}\t{3}", densityReadings.c.ToString("F2", CultureInfo.InvariantCulture), densityReadings.m.ToString("F2", CultureInfo.InvariantCulture), densityReadings.y.ToString("F2", CultureInfo.InvariantCulture), densityReadings.v.ToString("F2", CultureInfo.InvariantCulture));
 					}
 
 					if (OutputSpectralData)
@@ -186,7 +187,7 @@ namespace eXactScanning
 			{
 				// Reflectances are held in percent and written as fractions, so 45.3 is written as
 				// 0.4530.
-				writer.Write("\t{0}", (reflectance/100.0).ToString("F4"));
+				writer.Write("\t{0}", (reflectance/100.0).ToString("F4", CultureInfo.InvariantCulture));
 			}
 		}
 

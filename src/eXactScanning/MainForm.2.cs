@@ -814,10 +814,10 @@ namespace eXactScanning
                 return;
             }
 
-            // Scan mode is set after the scan starts, and Reset follows so the UI reflects scan
-            // mode.
-            StartScan();
+            // Scan mode is set before the scan starts, so a start that fails and cancels leaves it
+            // off; Reset follows so the UI reflects the mode.
             _isScanMode = true;
+            StartScan();
             Reset();
 
             Cursor.Current = Cursors.Default;

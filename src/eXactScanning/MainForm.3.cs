@@ -651,7 +651,12 @@ namespace eXactScanning
                 opts.isM3 = (_filterPosition == EFilterPosition.M0M2M3);
                 opts.isSpotDensity = false;
 
-                StripData.SaveStripDataToCSV(GetStandardStrips(), path, opts);
+                StripData.SaveResult result = StripData.SaveStripDataToCSV(GetStandardStrips(), path, opts);
+                if (result != StripData.SaveResult.Success)
+                {
+                    MessageBox.Show(result == StripData.SaveResult.StripDataIsEmpty ? Resources.NoStripDataToExport : Resources.IOExceptionOnExport, Resources.ErrorTitle);
+                    return;
+                }
                 RefreshStandardList();
                 // The new standard is selected and loaded through the same handler the combo box
                 // uses, which turns compare mode on.
@@ -691,7 +696,7 @@ namespace eXactScanning
             {
                 _currentStripIndex--;
                 ConfigureUserInterface();
-                double index = ((_currentStripIndex - 1) * (PatchCount + 1));
+                double index = ((_currentStripIndex - 1) * (PatchCount + 1)) + 1;
                 SetSelection((int)index);
             }
         }
@@ -702,7 +707,7 @@ namespace eXactScanning
             {
                 _currentStripIndex++;
                 ConfigureUserInterface();
-                double index = ((_currentStripIndex - 1) * (PatchCount + 1));
+                double index = ((_currentStripIndex - 1) * (PatchCount + 1)) + 1;
                 SetSelection((int)index);
             }
         }

@@ -297,7 +297,7 @@ namespace eXactScanning
                 // Separators go between strips only, never before the first. Empty strips are
                 // skipped and add no separator, so a strip sequence of A, empty, B still yields
                 // exactly one separator.
-                if (i > 0)
+                if (packets.Count > 0)
                 {
                     //> Separator entry between strips
                     var separator = new SpectralPacket();
@@ -691,7 +691,7 @@ namespace eXactScanning
                     if (spectro.Execute(String.Format("Strip Set PatchCount {0}", PatchCount)) == "")
                         throw new Exception();
 
-                    if (spectro.Execute(String.Format("Strip Set PatchWidth {0}", PatchWidth)) == "")
+                    if (spectro.Execute(String.Format(CultureInfo.InvariantCulture, "Strip Set PatchWidth {0}", PatchWidth)) == "")
                         throw new Exception();
 
                     if (spectro.Execute("Strip Store") == "")
@@ -745,7 +745,6 @@ namespace eXactScanning
                 try
                 {
                     int patchIndex = 0;
-                    int[] patchIndices = { 0, 1, 2, 3, 4, 5 };
 
                     if (spectro.Execute("Menu Go Sync") == "")
                         throw new Exception();
@@ -756,6 +755,7 @@ namespace eXactScanning
                         if (spectro.Execute(String.Format("Strip Select StripID {0}", stripId)) == "")
                             throw new Exception();
 
+                        int[] patchIndices = { 0, 1, 2, 3, 4, 5 };
                         if (strip.patchCount > 6)
                         {
                             patchIndices[3] = strip.patchCount - 3;
@@ -764,12 +764,12 @@ namespace eXactScanning
                         }
 
                         int count = Math.Min(6, strip.patchCount);
-                        // Lab is formatted with two decimals in the current culture.
+                        // Lab is formatted with two decimals and a decimal point, whatever the culture.
                         for (int i = 0; i < count; i++)
                         {
                             patchIndex = patchIndices[i];
                             CIELABCOORD lab = strip.packets[patchIndex].CIELab;
-                            if (spectro.Execute(String.Format("Strip Set StandardColor {0} {1:0.00} {2:0.00} {3:0.00}", patchIndex + 1, lab.L, lab.a, lab.b)) == "")
+                            if (spectro.Execute(String.Format(CultureInfo.InvariantCulture, "Strip Set StandardColor {0} {1:0.00} {2:0.00} {3:0.00}", patchIndex + 1, lab.L, lab.a, lab.b)) == "")
                                 throw new Exception();
                         }
 

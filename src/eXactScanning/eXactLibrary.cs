@@ -372,8 +372,8 @@ namespace eXactScanning
                     // The tick is the centre of the patch. For example, with a width of 6, patch 3
                     // (index 2) sits at 2*6 + 3 = 15.
                     double tick = patchNo * patchWidth + (patchWidth / 2);
-                    // One array is shared by every pass, so each M slot ends up pointing at the
-                    // same array, which holds the last set read.
+                    // One array is reused by every pass; the M setters copy it, so each M slot
+                    // keeps its own set.
                     double[] reflectance = new double[31];
                     EMeasurementCondition cond = (dataSets > 1) ? EMeasurementCondition.M0 : EMeasurementCondition.M1;
                     SpectralPacket packet = new SpectralPacket(patchNo, reflectance, cond, tick);
@@ -576,13 +576,14 @@ namespace eXactScanning
                     Clipboard.SetData(DataFormats.Text, outStream.ToString());
                 }
 
-                // On an exception, the writer is not closed here, and the method reports
+                // On an exception, the writer is closed in the catch, and the method reports
                 // UnknownProblem.
                 outStream.Close();
                 return SaveResult.Success;
             }
             catch (Exception)
             {
+                outStream.Close();
                 return SaveResult.UnknownProblem;
             }
         }

@@ -35,13 +35,13 @@ static char out[1024], serbuf[128], optbuf[256];
 
 static int fail(int code) { err = code; return 0; }
 
-/* number: optional sign, digits, '.' or ',' as decimal point; *end past it; 0 if none */
+/* number: optional sign, digits, '.' as decimal point (as the device reads it); *end past it; 0 if none */
 static int num(const char *s, double *x, const char **end) {
     double v = 0, f = 1; int neg = 0, d = 0;
     while (*s == ' ' || *s == '\t') s++;
     if (*s == '-' || *s == '+') neg = *s++ == '-';
     for (; *s >= '0' && *s <= '9'; s++, d++) v = v * 10 + (*s - '0');
-    if (*s == '.' || *s == ',') for (s++; *s >= '0' && *s <= '9'; s++, d++) v += (*s - '0') * (f /= 10);
+    if (*s == '.') for (s++; *s >= '0' && *s <= '9'; s++, d++) v += (*s - '0') * (f /= 10);
     if (end) *end = s;
     *x = neg ? -v : v;
     return d > 0;

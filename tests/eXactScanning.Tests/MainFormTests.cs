@@ -37,6 +37,15 @@ namespace eXactScanning.Tests
             return value.ToString("F2");
         }
 
+        /// <summary>Runs the action with a culture whose decimal separator is a comma.</summary>
+        private static void InGerman(Action action)
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try { action(); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
         [Fact]
         public void StartShowsNotConnectedThenConnectsAndReconnectsWithTheChosenMethod()
         {
@@ -141,7 +150,7 @@ namespace eXactScanning.Tests
                 Assert.Equal(1, h.Get<int>("_currentStripIndex"));
                 h.Click("btnNext_Click");
                 Assert.Equal(2, h.Get<int>("_currentStripIndex"));
-                Assert.Equal(3, h.Form.GetSelection());
+                Assert.Equal(4, h.Form.GetSelection());
 
                 h.Click("btnReset_Click");
                 Assert.Empty(Samples(h));
@@ -292,6 +301,40 @@ namespace eXactScanning.Tests
         }
 
         [Fact]
+        public void StandardStripsOfUnequalLengthReachTheInstrumentInAnyCulture()
+        {
+            string name = "test-" + Guid.NewGuid().ToString("N");
+            var target = Targets.Write(new[]
+            {
+                new[] { Targets.Cyan(), Targets.Magenta(), Targets.Flat(20), Targets.Flat(3), Targets.Cyan(), Targets.Magenta(), Targets.Flat(50) },
+                new[] { Targets.Magenta(), Targets.Flat(10), Targets.Cyan(), Targets.Flat(3) },
+            });
+            using (var h = new FormHarness(target))
+            {
+                h.Get<TextBox>("txtStripCount").Text = "2";
+                h.Get<TextBox>("txtPatchCount").Text = "4";
+                PaperThenScan(h);
+                h.TickUntil(() => !Samples(h)[1].packets[0].IsBlankPacket);
+                h.AnswerDialogs(() => h.Click("btnStandardCreate_Click"), DialogResult.OK,
+                    f => { if (f is XRMessageBox) ((XRMessageBox)f).txtName.Text = name; });
+                try
+                {
+                    Assert.True(h.Form.IsCompare);
+                    Assert.Equal(new[] { 7, 4 }, h.Get<List<StripData>>("_standardStrips").Select(s => s.patchCount));
+
+                    // Each strip sends its own first and last patches, with a decimal point.
+                    Assert.Empty(h.AnswerDialogs(() => h.Click("btnStart_Click"), DialogResult.OK));
+                    h.Click("btnCancel_Click");
+                    InGerman(() => Assert.Empty(h.AnswerDialogs(() => h.Click("btnStart_Click"), DialogResult.OK)));
+                }
+                finally
+                {
+                    File.Delete(Path.Combine(DataFolder, "M0Standards", name + ".csv"));
+                }
+            }
+        }
+
+        [Fact]
         public void ExportsWriteCsvClipboardAndCgats()
         {
             using (var h = new FormHarness(Targets.OneStrip()))
@@ -326,10 +369,12 @@ namespace eXactScanning.Tests
                 string cgats = Path.Combine(h.Folder, "out.txt");
                 h.Get<TextBox>("txtExportPath").Text = cgats;
                 h.Click("txtExportPath_Leave");
-                h.Click("btnExport_Click");
+                InGerman(() => h.Click("btnExport_Click"));
                 string text = File.ReadAllText(cgats);
                 Assert.StartsWith("CGATS", text);
-                Assert.Contains("BEGIN_DATA", text);
+                // The data have a decimal point in any culture.
+                string[] cgatsLines = File.ReadAllLines(cgats);
+                Assert.StartsWith("1\t0.7000\t", cgatsLines[Array.IndexOf(cgatsLines, "BEGIN_DATA") + 1]);
 
                 // Auto-export after a complete scan.
                 File.Delete(cgats);

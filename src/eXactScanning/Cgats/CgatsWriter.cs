@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using AlraLio.ColorEnumerations;
@@ -142,13 +143,13 @@ namespace eXactScanning.Cgats
                     if (OutputLabData)
                     {
                         var lab = ColorLib.ReflToCIELab(reflectances, IlluminantObserver);
-                        writer.Write("\t{0}\t{1}\t{2}", lab.L.ToString("F2"), lab.a.ToString("F2"), lab.b.ToString("F2"));
+                        writer.Write("\t{0}\t{1}\t{2}", lab.L.ToString("F2", CultureInfo.InvariantCulture), lab.a.ToString("F2", CultureInfo.InvariantCulture), lab.b.ToString("F2", CultureInfo.InvariantCulture));
                     }
 
                     if (OutputDensityData)
                     {
                         var densities = ColorLib.ReflToDensities(reflectances, null, DensityStatus);
-                        writer.Write("\t{0}\t{1}\t{2}\t{3}", densities.c.ToString("F2"), densities.m.ToString("F2"), densities.y.ToString("F2"), densities.v.ToString("F2"));
+                        writer.Write("\t{0}\t{1}\t{2}\t{3}", densities.c.ToString("F2", CultureInfo.InvariantCulture), densities.m.ToString("F2", CultureInfo.InvariantCulture), densities.y.ToString("F2", CultureInfo.InvariantCulture), densities.v.ToString("F2", CultureInfo.InvariantCulture));
                     }
 
                     if (OutputSpectralData)
@@ -175,7 +176,7 @@ namespace eXactScanning.Cgats
         private static void WriteReflectanceOutput (TextWriter writer, IEnumerable<double> reflectances) 
         {
             foreach (var value in reflectances)
-                writer.Write("\t{0}", (value/100.0).ToString("F4"));  // Convert percentage reflectance to CGATS value of 0.0-1.0
+                writer.Write("\t{0}", (value/100.0).ToString("F4", CultureInfo.InvariantCulture));  // Convert percentage reflectance to CGATS value of 0.0-1.0
         }
 
         private double[] GetReflectancesForCurrentFilter (SpectralPacket patch) 
