@@ -101,11 +101,12 @@ namespace XCtrls
 
                     System.Drawing.Imaging.ColorMatrix colorMatrix = new System.Drawing.Imaging.ColorMatrix(matrixItems);
 
-                    System.Drawing.Imaging.ImageAttributes imageAttributes = new System.Drawing.Imaging.ImageAttributes();
+                    using (System.Drawing.Imaging.ImageAttributes imageAttributes = new System.Drawing.Imaging.ImageAttributes())
+                    {
+                        imageAttributes.SetColorMatrix(colorMatrix, System.Drawing.Imaging.ColorMatrixFlag.Default, System.Drawing.Imaging.ColorAdjustType.Bitmap);
 
-                    imageAttributes.SetColorMatrix(colorMatrix, System.Drawing.Imaging.ColorMatrixFlag.Default, System.Drawing.Imaging.ColorAdjustType.Bitmap);
-
-                    pevent.Graphics.DrawImage(base.Image, new System.Drawing.Rectangle(x, y, base.Image.Width, base.Image.Height), 0, 0, base.Image.Width, base.Image.Height, System.Drawing.GraphicsUnit.Pixel, imageAttributes);
+                        pevent.Graphics.DrawImage(base.Image, new System.Drawing.Rectangle(x, y, base.Image.Width, base.Image.Height), 0, 0, base.Image.Width, base.Image.Height, System.Drawing.GraphicsUnit.Pixel, imageAttributes);
+                    }
                 }
                 else
                 {
@@ -192,10 +193,10 @@ namespace XCtrls
             }
 
             var destRect = new System.Drawing.Rectangle(clipRectangle.Location, clipRectangle.Size);
-            // The source rectangle is offset by the button's Location, so a background bitmap
-            // shared with the parent shows the part behind this button and the button looks
-            // transparent.
-            var srcRect = new System.Drawing.Rectangle(Location.X, Location.Y, clipRectangle.Width, clipRectangle.Height);
+            // The source rectangle is the clip rectangle offset by the button's Location, so a
+            // background bitmap shared with the parent shows the part behind this button and the
+            // button looks transparent.
+            var srcRect = new System.Drawing.Rectangle(Location.X + clipRectangle.X, Location.Y + clipRectangle.Y, clipRectangle.Width, clipRectangle.Height);
 
             graphics.DrawImage(bitmap, destRect, srcRect, System.Drawing.GraphicsUnit.Pixel);
         }

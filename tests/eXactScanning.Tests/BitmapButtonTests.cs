@@ -19,6 +19,12 @@ namespace eXactScanning.Tests
             {
                 OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             }
+
+            // Paints the background of one part only, as a partial repaint does.
+            public void PaintBackground(Graphics graphics, Rectangle clip)
+            {
+                OnPaintBackground(new PaintEventArgs(graphics, clip));
+            }
         }
 
         private static Bitmap Plain(Color color)
@@ -111,6 +117,28 @@ namespace eXactScanning.Tests
                 button.Text = "";
                 using (var bitmap = Draw(button))
                     Assert.Equal(0, CaptionPixels(bitmap));
+            }
+        }
+
+        [Fact]
+        public void BackgroundRepaintedInPartShowsThePartOfTheBitmapBehindIt()
+        {
+            // A background shared with the parent: red left of x = 70, blue from there on. The
+            // button sits at x = 40, so its right half, x = 30 on, shows blue.
+            using (var background = new Bitmap(200, 100))
+            using (var button = new PressableBitmapButton { Location = new Point(40, 10), Size = new Size(60, 30) })
+            using (var bitmap = new Bitmap(60, 30))
+            {
+                using (var g = Graphics.FromImage(background))
+                {
+                    g.Clear(Color.Red);
+                    g.FillRectangle(Brushes.Blue, 70, 0, 130, 100);
+                }
+                button.BackgroundImage = background;
+                using (var g = Graphics.FromImage(bitmap))
+                    button.PaintBackground(g, new Rectangle(30, 0, 30, 30));
+                Assert.True(Same(Color.Blue, bitmap.GetPixel(32, 15)));
+                Assert.True(Same(Color.Blue, bitmap.GetPixel(58, 15)));
             }
         }
     }
