@@ -292,8 +292,9 @@ namespace AlraLio.ColorEnumerations
             /// </returns>
             public override bool Equals(object obj)
             {
-                // The cast throws for null or for an object of another type instead of returning
-                // false.
+                // Null or an object of another type is not equal.
+                if (!(obj is DENSITYSTRUCT))
+                    return false;
                 var rhs = (DENSITYSTRUCT)obj;
 
                 // Exact double comparison: values that differ only by rounding are not equal.
