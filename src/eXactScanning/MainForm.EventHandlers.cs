@@ -384,11 +384,11 @@ namespace eXactScanning
             {
                 // Which dialog to show depends on the format index. For clipboard and Excel-paste
                 // targets, no dialog opens and no path is saved.
-                case 0: // Excel
+                case CBXFORMAT_EXCEL:
                     dialog.DefaultExt = "csv";
                     dialog.Filter = Resources.ChooseCSVFileFilter;
                     break;
-                case -1: // CGATS
+                case CBXFORMAT_CGATS:
                     dialog.DefaultExt = "txt";
                     dialog.Filter = Resources.ChooseTextFileFilter;
                     break;
@@ -413,8 +413,8 @@ namespace eXactScanning
 
             // Determine export format
             ExportOptions opts = new ExportOptions();
-            // Index 1 (Excel paste) and index 2 (clipboard) both go through the clipboard.
-            opts.isClipboard = cbxFormat.SelectedIndex == 2 || cbxFormat.SelectedIndex == 1;
+            // Excel paste and the clipboard both go through the clipboard.
+            opts.isClipboard = cbxFormat.SelectedIndex == CBXFORMAT_CLIPBOARD || cbxFormat.SelectedIndex == CBXFORMAT_EXCELAPP;
             opts.isM0 = chkM0.Checked;
             // M1 output is forced on when the source filter is M1, whatever the checkbox says.
             opts.isM1 = chkM1.Checked || _filterPosition == EFilterPosition.M1; // Auto convert if M0M1 source
@@ -440,10 +440,10 @@ namespace eXactScanning
             StripData.SaveResult result;
             switch (cbxFormat.SelectedIndex)
             {
-                case 0: // Excel
+                case CBXFORMAT_EXCEL:
                     result = StripData.SaveStripDataToCSV(GetSampleStrips(), txtExportPath.Text, opts);
                     break;
-                case 1: // Excel paste
+                case CBXFORMAT_EXCELAPP:
                     result = StripData.SaveStripDataToClipboard(GetSampleStrips(), opts);
                     if (result == StripData.SaveResult.Success)
                     {
@@ -452,10 +452,10 @@ namespace eXactScanning
                         excelPaster.PasteFromClipboard(btnAfterScanMoveDown.Checked);
                     }
                     break;
-                case 2: // Clipboard
+                case CBXFORMAT_CLIPBOARD:
                     result = StripData.SaveStripDataToClipboard(GetSampleStrips(), opts);
                     break;
-                case -1: // CGATS
+                case CBXFORMAT_CGATS:
                     // For CGATS the measurement condition in the header is M1 when the filter is
                     // M1. Otherwise it is the condition the user selected.
                     if (_filterPosition == EFilterPosition.M1)
@@ -494,18 +494,18 @@ namespace eXactScanning
 
             switch (cbxFormat.SelectedIndex)
             {
-                case 0: // Excel
+                case CBXFORMAT_EXCEL:
                     txtExportPath.Text = Settings.Default.EXCEL_PATH;
                     if (txtExportPath.Text == "")
                        txtExportPath.Text = Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop), "export.csv");
                     break;
-                case 2: // Clipboard
+                case CBXFORMAT_CLIPBOARD:
                     txtExportPath.Text = "(clipboard)";
                     break;
-                case 1: // Excel paste
+                case CBXFORMAT_EXCELAPP:
                     txtExportPath.Text = "(open Excel window)";
                     break;
-                case -1: // CGATS
+                case CBXFORMAT_CGATS:
                     txtExportPath.Text = Settings.Default.CGATS_PATH;
                     if (txtExportPath.Text == "")
                         txtExportPath.Text = Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop), "cgats.txt");
@@ -518,10 +518,10 @@ namespace eXactScanning
         {
             switch (cbxFormat.SelectedIndex)
             {
-                case 0: // Excel
+                case CBXFORMAT_EXCEL:
                     Settings.Default.EXCEL_PATH = txtExportPath.Text;
                     break;
-                case -1: // CGATS
+                case CBXFORMAT_CGATS:
                     Settings.Default.CGATS_PATH = txtExportPath.Text;
                     break;
             }
@@ -587,17 +587,17 @@ namespace eXactScanning
             // the desktop when no path is saved.
             switch (cbxFormat.SelectedIndex)
             {
-                case 0: // Excel
-                    cbxFormat.SelectedIndex = 0; 
+                case CBXFORMAT_EXCEL:
+                    cbxFormat.SelectedIndex = CBXFORMAT_EXCEL;
                     txtExportPath.Text = Settings.Default.EXCEL_PATH;
                     if (txtExportPath.Text == "")
                        txtExportPath.Text = Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop), "export.csv");
                     break;
-                case 2: // Clipboard
-                case 1: // Excel paste
+                case CBXFORMAT_CLIPBOARD:
+                case CBXFORMAT_EXCELAPP:
                     txtExportPath.Text = "";
                     break;
-                case -1: // CGATS
+                case CBXFORMAT_CGATS:
                     txtExportPath.Text = Settings.Default.CGATS_PATH;
                     if (txtExportPath.Text == "")
                     	txtExportPath.Text = Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop), "cgats.txt");
@@ -973,7 +973,7 @@ namespace eXactScanning
                             // 31 spectral bands per packet. The random offset grows with log10(M3
                             // + 1). For example, M3 = 9 gives a span of 320 steps, so up to ±1.0
                             // in steps of 1/320. The same offset is added to M0, M2 and M3.
-                            for (int i = 0; i < 31; i++)
+                            for (int i = 0; i < kNumWavePoints; i++)
                             {
                                 int rngSpan = (int)(Math.Log10(packet.M3[i] + 1) * 320);
                                 double color = (double)(rng.Next(-rngSpan, rngSpan) / 320.0);

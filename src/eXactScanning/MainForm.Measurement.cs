@@ -564,19 +564,19 @@ namespace eXactScanning
         /// </summary>
         private void ConfigureUserInterface()
         {
-            // Format index 1 is the only one that offers the after-scan overwrite and move-down
-            // options; formats 1 and 2 also disable the export path.
-            btnAfterScanOverwrite.Visible = cbxFormat.SelectedIndex == 1;
-            btnAfterScanMoveDown.Visible = cbxFormat.SelectedIndex == 1;
+            // Excel paste is the only format that offers the after-scan overwrite and move-down
+            // options; Excel paste and the clipboard also disable the export path.
+            btnAfterScanOverwrite.Visible = cbxFormat.SelectedIndex == CBXFORMAT_EXCELAPP;
+            btnAfterScanMoveDown.Visible = cbxFormat.SelectedIndex == CBXFORMAT_EXCELAPP;
 
-            grpOutputOptions.Visible = (cbxFormat.SelectedIndex != -1);
+            grpOutputOptions.Visible = (cbxFormat.SelectedIndex != CBXFORMAT_CGATS);
 
             btnExportPath.Enabled =
-                (cbxFormat.SelectedIndex != 2)
-                && (cbxFormat.SelectedIndex != 1);
+                (cbxFormat.SelectedIndex != CBXFORMAT_CLIPBOARD)
+                && (cbxFormat.SelectedIndex != CBXFORMAT_EXCELAPP);
             txtExportPath.Enabled =
-                (cbxFormat.SelectedIndex != 2)
-                && (cbxFormat.SelectedIndex != 1);
+                (cbxFormat.SelectedIndex != CBXFORMAT_CLIPBOARD)
+                && (cbxFormat.SelectedIndex != CBXFORMAT_EXCELAPP);
 
             if (_isReadingPaper)
             {

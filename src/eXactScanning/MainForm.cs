@@ -32,8 +32,8 @@ namespace eXactScanning
 
         #region Private Class Members
 
-        private double[] _primaryRefls = new double[31];
-        private double[] _secondaryRefls = new double[31];
+        private double[] _primaryRefls = new double[kNumWavePoints];
+        private double[] _secondaryRefls = new double[kNumWavePoints];
         private string _version = "";
         private bool _isScanReady;
         private bool _isScanMode;
@@ -50,7 +50,7 @@ namespace eXactScanning
         private readonly ApplicationPaths _applicationPaths = new ApplicationPaths();
         private readonly LanguageModel _languageModel = new LanguageModel();
 
-        private ConditionCollection<double[]> _paperRefls = new ConditionCollection<double[]>(new double[31], new double[31], new double[31], new double[31]);
+        private ConditionCollection<double[]> _paperRefls = new ConditionCollection<double[]>(new double[kNumWavePoints], new double[kNumWavePoints], new double[kNumWavePoints], new double[kNumWavePoints]);
 
         private int _currentStripIndex = 1;
         private List<StripData> _standardStrips = new List<StripData>();
