@@ -118,14 +118,14 @@ namespace eXactScanning
                 return reflectances;
             }
 
-            var adjusetedReflectances = new double[31];
+            var adjustedReflectances = new double[31];
 
             for (var i = 0; i < 31; i++)
             {
-                adjusetedReflectances[i] = (reflectances[i] / paperReflectances[i]) * 100;
+                adjustedReflectances[i] = (reflectances[i] / paperReflectances[i]) * 100;
             }
 
-            return adjusetedReflectances;
+            return adjustedReflectances;
         }
 
         static double[] Calculate20nmBandpass(double[] reflectances, out bool inputHasNegativeReflectance)

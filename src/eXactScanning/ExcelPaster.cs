@@ -73,13 +73,12 @@ namespace eXactScanning
         private void MoveCursorDown()
         {
             var selection = ExcelApp.Selection;
-            // Despite the name this holds the row count; a 3-row selection moves the cursor 3 rows
-            // down.
-            var selectionWidth = selection.Rows.Count;
+            // A 3-row selection moves the cursor 3 rows down.
+            var selectionRowCount = selection.Rows.Count;
 
             Range firstCell = (Range)selection.Cells[1, 1];
 
-            Range offsetCell = (Range)firstCell.Offset[selectionWidth, 0];
+            Range offsetCell = (Range)firstCell.Offset[selectionRowCount, 0];
             offsetCell.Select();
         }
 

@@ -18,7 +18,7 @@ namespace eXactScanning
         public bool isM1 { get; set; }
         public bool isM2 { get; set; }
         public bool isM3 { get; set; }
-        public bool isDataTime { get; set; }
+        public bool isDateTime { get; set; }
         public bool isConfiguration { get; set; }
         public bool isParameters { get; set; }
         public bool isDensity { get; set; }
@@ -43,7 +43,7 @@ namespace eXactScanning
             isM1 = true;
             isM2 = true;
             isM3 = true;
-            isDataTime = false;
+            isDateTime = false;
             isParameters = false;
             isConfiguration = false;
             isXYZ = false;

@@ -420,7 +420,7 @@ namespace eXactScanning
             opts.isM1 = chkM1.Checked || _filterPosition == EFilterPosition.M1; // Auto convert if M0M1 source
             opts.isM2 = chkM2.Checked;
             opts.isM3 = chkM3.Checked;
-            opts.isDataTime = chkDate.Checked;
+            opts.isDateTime = chkDate.Checked;
             opts.isConfiguration = chkConfiguration.Checked;
             opts.isParameters = chkParameters.Checked;
             opts.isDensity = chkDensities.Checked;
@@ -768,15 +768,15 @@ namespace eXactScanning
                     // The loaded standard sets the strip count, patch count and width for the
                     // sample data. The old samples are cleared because they may not match this
                     // layout.
-                    List<StripData> _standardStrips = new List<StripData>();
+                    List<StripData> standardStrips = new List<StripData>();
                     string filePath = Path.Combine(_applicationPaths.GetStandardsDirectory(_filterPosition), stdFile.Text + ".csv");
-                    StripData.LoadStripDataFromFile(_standardStrips, filePath);
-                    SetStandardStrips(_standardStrips);
-                    StripCount = _standardStrips.Count;
+                    StripData.LoadStripDataFromFile(standardStrips, filePath);
+                    SetStandardStrips(standardStrips);
+                    StripCount = standardStrips.Count;
                     // Reading element 0 throws on an empty file. The catch below then goes back to
                     // None.
-                    PatchCount = _standardStrips[0].patchCount;
-                    PatchWidth = _standardStrips[0].patchWidth;
+                    PatchCount = standardStrips[0].patchCount;
+                    PatchWidth = standardStrips[0].patchWidth;
                     SetCompareMode(true);
                     SetSampleStrips(new List<StripData>());
                 }
@@ -976,10 +976,10 @@ namespace eXactScanning
                             for (int i = 0; i < kNumWavePoints; i++)
                             {
                                 int rngSpan = (int)(Math.Log10(packet.M3[i] + 1) * 320);
-                                double color = (double)(rng.Next(-rngSpan, rngSpan) / 320.0);
-                                packet.M0[i] += color;
-                                packet.M2[i] += color;
-                                packet.M3[i] += color;
+                                double offset = (double)(rng.Next(-rngSpan, rngSpan) / 320.0);
+                                packet.M0[i] += offset;
+                                packet.M2[i] += offset;
+                                packet.M3[i] += offset;
                             }
                         }
                     }

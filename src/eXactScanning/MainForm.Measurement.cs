@@ -122,13 +122,13 @@ namespace eXactScanning
             _displayDensityData = new double[numDisplayData];
 
             // Get sample strip and M2 condition for paper flute correction
-            double[] smppaperRefls = null;
+            double[] smpPaperRefls = null;
 
             // Paper reflectances are only passed when the white base is the paper; otherwise they
             // stay null. Only the first strip's paper values are used for every packet.
             if (_whiteBase == EWhiteBase.Paper && samplePackets.Count > 0)
             {
-                smppaperRefls = GetSampleStrips()[0].paperRefls[SelectedMeasurementCondition];
+                smpPaperRefls = GetSampleStrips()[0].paperRefls[SelectedMeasurementCondition];
             }
 
             // Get standard strip and M2 condition for paper flute correction
@@ -165,11 +165,11 @@ namespace eXactScanning
                     if (IsCompare)
                     {
                         // Pass paperRefls from sample
-                        smpDensity = CalcSampleDensity(smp, std, smppaperRefls);
+                        smpDensity = CalcSampleDensity(smp, std, smpPaperRefls);
                     }
                     else
                     {
-                        smpDensity = CalcSampleDensity(smp, null, smppaperRefls);
+                        smpDensity = CalcSampleDensity(smp, null, smpPaperRefls);
                     }
                 }
 
@@ -213,7 +213,7 @@ namespace eXactScanning
             int nPt;
             int i;
             int numSamples;
-            Color gray;
+            Color stdColor;
             List<SpectralPacket> samplePackets = GetSamplePackets();
             List<SpectralPacket> standardPackets = GetStandardPackets();
             // The clipping points stand in for unmeasured patches: hatched columns at +1.5 and
@@ -343,14 +343,14 @@ namespace eXactScanning
                             // The reference colour is used for the top band and the density
                             // column; only the lower band takes the sample colour.
                             SpectralPacket std = standardPackets[i];
-                            gray = std.Colors[SelectedMeasurementCondition];
+                            stdColor = std.Colors[SelectedMeasurementCondition];
 
                             // Zero here is either a blank sample or a sample index past the end of
                             // the sample list, so only the reference band is drawn.
                             if (_displayDensityData[i] == 0.0)
                             {
                                 nPt = stdSeries.Points.Add(1);
-                                stdSeries.Points[nPt].Color = gray;
+                                stdSeries.Points[nPt].Color = stdColor;
                                 smpSeries.Points.Add(0);
                                 graphSeries.Points.Add(0);
                             }
@@ -360,13 +360,13 @@ namespace eXactScanning
                                 Color clr = smp.Colors[SelectedMeasurementCondition];
 
                                 nPt = stdSeries.Points.Add(1);
-                                stdSeries.Points[nPt].Color = gray;
+                                stdSeries.Points[nPt].Color = stdColor;
 
                                 nPt = smpSeries.Points.Add(-1);
                                 smpSeries.Points[nPt].Color = clr;
 
                                 nPt = graphSeries.Points.Add(_displayDensityData[i]);
-                                graphSeries.Points[nPt].Color = gray;
+                                graphSeries.Points[nPt].Color = stdColor;
                             }
                         }
                     }
@@ -405,7 +405,7 @@ namespace eXactScanning
 
             // The zoom view is centred on the cursor position in the main density chart, truncated
             // to a whole patch index.
-            int zci = (int)densityChart.ChartAreas["Density"].CursorX.Position;
+            int cursorIndex = (int)densityChart.ChartAreas["Density"].CursorX.Position;
 
             zoomChart.Series.Clear();
 
@@ -431,7 +431,7 @@ namespace eXactScanning
 
             // The window spans ten patches, five before the cursor and five from it; e.g. a cursor
             // at 12 shows indices 7 to 16.
-            int startIndex = zci - 5;
+            int startIndex = cursorIndex - 5;
             int stopIndex = startIndex + 10;
 
             if (!IsCompare)
@@ -542,7 +542,7 @@ namespace eXactScanning
 
             // Clearing and refilling the series can move the zoom cursor, so it is restored to the
             // saved index.
-            zoomChart.ChartAreas["Default"].CursorX.Position = zci;
+            zoomChart.ChartAreas["Default"].CursorX.Position = cursorIndex;
         }
 
         /// <summary>

@@ -276,7 +276,7 @@ namespace eXactScanning
                 if (String.IsNullOrEmpty(line))
                     throw new ApplicationException("CSV file is not well formed");
                 string[] items = line.Split(new char[] { ',' });
-                double tickWidth;
+                double patchWidth;
                 // Each spectral set takes 41 columns, 31 reflectances plus 10 computed values. For
                 // example, 164 header columns give 4 sets and 41 give 1.
                 int spectralSetCount = items.Length / 41;
@@ -288,7 +288,7 @@ namespace eXactScanning
                 values = values[1].Split(new char[] { ')', 'm' });
                 if (values.Length == 0)
                     throw new ApplicationException("CSV file is not well formed");
-                tickWidth = ParseStandard(values[0]);
+                patchWidth = ParseStandard(values[0]);
                 line = stream.ReadLine();           // Read second line now.  This will be first paper white line.
                 if (String.IsNullOrEmpty(line))
                     throw new ApplicationException("CSV file is not well formed");
@@ -324,10 +324,10 @@ namespace eXactScanning
                 // A data line starts with a digit. Any other first line means no strip is open
                 // yet, and ProcessCsvLines opens one when it meets the next header.
                 if (!String.IsNullOrEmpty(line) && Char.IsDigit(line[0]))
-                    strip = new StripData(1.25, tickWidth, spectralSetCount, paperRefls);
+                    strip = new StripData(1.25, patchWidth, spectralSetCount, paperRefls);
                 // The patch width parsed from the header is passed as ProcessCsvLines' patchWidth,
                 // which becomes each new strip's patch width and the tick spacing.
-                strip = ProcessCsvLines(stripData, paperRefls, strip, stream, line, items, spectralSetCount, tickWidth);
+                strip = ProcessCsvLines(stripData, paperRefls, strip, stream, line, items, spectralSetCount, patchWidth);
                 stream.Close();
             }
             // The last strip has no header after it to close it, so it is appended here after the
@@ -378,11 +378,11 @@ namespace eXactScanning
                     EMeasurementCondition cond = (dataSets > 1) ? EMeasurementCondition.M0 : EMeasurementCondition.M1;
                     SpectralPacket packet = new SpectralPacket(patchNo, reflectance, cond, tick);
                     // Process each spectral set of the row
-                    for (int pass = 0, byteIndex = position; pass < dataSets; byteIndex += 10, pass++)
+                    for (int pass = 0, itemIndex = position; pass < dataSets; itemIndex += 10, pass++)
                     {
                         for (int index = 0; index < 31; index++)
                         {
-                            double x = ParseStandard(items[byteIndex++]);
+                            double x = ParseStandard(items[itemIndex++]);
                             reflectance[index] = x;
                         }
                         if (dataSets > 1)
@@ -516,14 +516,14 @@ namespace eXactScanning
 
             try
             {
-                if (options.isDataTime)
+                if (options.isDateTime)
                 {
                     DateTime systemDateTime = DateTime.Now;
                     string[] dateFormat = systemDateTime.GetDateTimeFormats('d', options.culture.DateTimeFormat);
                     string[] timeFormat = systemDateTime.GetDateTimeFormats('T', options.culture.DateTimeFormat);
                     // Only the first culture-specific short date and long time formats are used.
-                    string dataTimeLabel = String.Format(Properties.Resources.DateTime + @"{0}{1}{0}{2}", options.separator, dateFormat[0], timeFormat[0]);
-                    outStream.WriteLine(dataTimeLabel);
+                    string dateTimeLabel = String.Format(Properties.Resources.DateTime + @"{0}{1}{0}{2}", options.separator, dateFormat[0], timeFormat[0]);
+                    outStream.WriteLine(dateTimeLabel);
                 }
                 if (options.isConfiguration)
                 {
