@@ -208,7 +208,7 @@ namespace eXactScanning
             double width = 0;
             if (!double.TryParse(txtPatchWidth.Text, out width) || width < 3 || width > 50)
             {
-                MessageBox.Show(String.Format(Resources.PatchWidthError), Resources.ErrorTitle);
+                MessageBox.Show(Resources.PatchWidthError, Resources.ErrorTitle);
                 PatchWidth = 5;
                 txtPatchWidth.Focus();
                 txtPatchWidth.SelectAll();
@@ -225,7 +225,7 @@ namespace eXactScanning
             int count = 0;
             if (!int.TryParse(txtPatchCount.Text, out count) || count < 1 || count > 300)
             {
-                MessageBox.Show(String.Format(Resources.PatchCountError), Resources.ErrorTitle);
+                MessageBox.Show(Resources.PatchCountError, Resources.ErrorTitle);
                 PatchCount = 5;
                 txtPatchCount.Focus();
                 txtPatchCount.SelectAll();
@@ -242,7 +242,7 @@ namespace eXactScanning
             int count = 0;
             if (!int.TryParse(txtStripCount.Text, out count) || count < 1 || count > 36)
             {
-                MessageBox.Show(String.Format(Resources.StripCountError), Resources.ErrorTitle);
+                MessageBox.Show(Resources.StripCountError, Resources.ErrorTitle);
                 StripCount = 1;
                 txtStripCount.Focus();
                 txtStripCount.SelectAll();
@@ -351,8 +351,7 @@ namespace eXactScanning
                 // Each strip takes PatchCount + 1 positions on the chart axis. For example, with
                 // PatchCount 5 and strip index 3, the selection is 2 * 6 + 1 = 13, which is the
                 // first patch of strip 3.
-                double index = ((_currentStripIndex - 1) * (PatchCount + 1)) + 1;
-                SetSelection((int)index);
+                SetSelection((_currentStripIndex - 1) * (PatchCount + 1) + 1);
             }
 
             ConfigureUserInterface();
@@ -400,8 +399,7 @@ namespace eXactScanning
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 // The chosen path is saved to settings through the Leave handler below.
-                string value = dialog.InitialDirectory + dialog.FileName;
-                txtExportPath.Text = value;
+                txtExportPath.Text = dialog.InitialDirectory + dialog.FileName;
             }
 
             txtExportPath_Leave(null, null);
@@ -465,7 +463,7 @@ namespace eXactScanning
                     result = StripData.SaveStripDataToCGATS(GetSampleStrips(), txtExportPath.Text, opts);
                     break;
                 default:
-                    throw new System.InvalidOperationException("Unexpected value of " + "cbxFormat" + ".SelectedIndex: " +
+                    throw new System.InvalidOperationException("Unexpected value of cbxFormat.SelectedIndex: " +
                                                                cbxFormat.SelectedIndex);
             }
 
@@ -665,7 +663,7 @@ namespace eXactScanning
             }
             catch (Exception exc)
             {
-                MessageBox.Show(string.Format(exc.Message, new object[0]), Resources.ErrorTitle);
+                MessageBox.Show(exc.Message, Resources.ErrorTitle);
             }
 
         }
@@ -696,8 +694,7 @@ namespace eXactScanning
             {
                 _currentStripIndex--;
                 ConfigureUserInterface();
-                double index = ((_currentStripIndex - 1) * (PatchCount + 1)) + 1;
-                SetSelection((int)index);
+                SetSelection((_currentStripIndex - 1) * (PatchCount + 1) + 1);
             }
         }
 
@@ -707,8 +704,7 @@ namespace eXactScanning
             {
                 _currentStripIndex++;
                 ConfigureUserInterface();
-                double index = ((_currentStripIndex - 1) * (PatchCount + 1)) + 1;
-                SetSelection((int)index);
+                SetSelection((_currentStripIndex - 1) * (PatchCount + 1) + 1);
             }
         }
         #endregion
@@ -976,7 +972,7 @@ namespace eXactScanning
                             for (int i = 0; i < kNumWavePoints; i++)
                             {
                                 int rngSpan = (int)(Math.Log10(packet.M3[i] + 1) * 320);
-                                double offset = (double)(rng.Next(-rngSpan, rngSpan) / 320.0);
+                                double offset = rng.Next(-rngSpan, rngSpan) / 320.0;
                                 packet.M0[i] += offset;
                                 packet.M2[i] += offset;
                                 packet.M3[i] += offset;

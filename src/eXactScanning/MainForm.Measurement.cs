@@ -884,8 +884,7 @@ namespace eXactScanning
             {
                 for (int wp = 0; wp < kNumWavePoints; wp++)
                 {
-                    double val = eXact.GetSpectralData(set, wp);
-                    spectralData[ConditionAtIndex(set)][wp] = val;
+                    spectralData[ConditionAtIndex(set)][wp] = eXact.GetSpectralData(set, wp);
                 }
             }
 
@@ -1066,12 +1065,11 @@ namespace eXactScanning
                             eXactScanning.Properties.Resources.ErrorTitle);
                         return null;
                     }
-                    int k = 0;
                     double[] dest = spectralData[ConditionAtIndex(j)];
                     for (int wp = 0; wp < kNumWavePoints; wp++)
                     {
                         // Values that fail to parse become 0 without an error.
-                        Double.TryParse(results[k++], System.Globalization.NumberStyles.Number, englishFormat, out dest[wp]);
+                        Double.TryParse(results[wp], System.Globalization.NumberStyles.Number, englishFormat, out dest[wp]);
                     }
                 }
 

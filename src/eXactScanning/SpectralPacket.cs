@@ -64,8 +64,7 @@ namespace eXactScanning
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("reflsCondition", reflsCondition,
-                        String.Format("Invalid value for the {0} parameter. This parameter ",
-                        "reflsCondition") + "must be either M0 or M1.");
+                        "Invalid value for the reflsCondition parameter. This parameter must be either M0 or M1.");
             }
             // Must follow the switch, because the PacketColor setter picks the M0 or M1 colour
             // slot from _m1Index.

@@ -10,7 +10,7 @@ namespace eXactScanning
         public static Color GetRGBColor(double[] refls)
         {
             // FromWin32 reads the value as a COLORREF, with red in the low byte.
-            return ColorTranslator.FromWin32(Convert.ToInt32(ColorLib.ReflToRGB(refls, EIllumObs.D50_2)));
+            return ColorTranslator.FromWin32(ColorLib.ReflToRGB(refls, EIllumObs.D50_2));
         }
     }
 }

@@ -37,7 +37,7 @@ namespace eXactScanning {
             // 
             this.msg.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.msg.ForeColor = System.Drawing.Color.White; ;
+            this.msg.ForeColor = System.Drawing.Color.White;
             this.msg.Location = new System.Drawing.Point(12, 6);
             this.msg.Name = "msg";
             this.msg.Size = new System.Drawing.Size(403, 34);
@@ -51,7 +51,7 @@ namespace eXactScanning {
             this.btnOK.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOK.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.btnOK.ForeColor = System.Drawing.Color.White; ;
+            this.btnOK.ForeColor = System.Drawing.Color.White;
             this.btnOK.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnOK.Location = new System.Drawing.Point(340, 75);
             this.btnOK.Name = "btnOK";
@@ -67,7 +67,7 @@ namespace eXactScanning {
             this.btnYes.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.btnYes.DialogResult = System.Windows.Forms.DialogResult.Yes;
             this.btnYes.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.btnYes.ForeColor = System.Drawing.Color.White;; 
+            this.btnYes.ForeColor = System.Drawing.Color.White;
             this.btnYes.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnYes.Location = new System.Drawing.Point(257, 75);
             this.btnYes.Name = "btnYes";

@@ -306,8 +306,7 @@ namespace eXactScanning
                 {
                     for (int j = 0; j < 31; j++)
                     {
-                        double x = ParseStandard(items[position++]);
-                        paperWhiteByMode[i][j] = x;
+                        paperWhiteByMode[i][j] = ParseStandard(items[position++]);
                     }
                     // Skips the 10 computed columns so position lands on the first reflectance of
                     // the next set.
@@ -317,7 +316,7 @@ namespace eXactScanning
                 if (spectralSetCount == 1)
                     paperRefls = new ConditionCollection<double[]>(new double[31], paperWhiteByMode[0], new double[31], new double[31]);
                 else
-                    paperRefls = new ConditionCollection<double[]>(paperWhiteByMode[0], paperWhiteByMode[3], paperWhiteByMode[1], paperWhiteByMode[2]); ;
+                    paperRefls = new ConditionCollection<double[]>(paperWhiteByMode[0], paperWhiteByMode[3], paperWhiteByMode[1], paperWhiteByMode[2]);
                 // --- Parse actual measurement records
                 strip = null;
                 line = stream.ReadLine();
@@ -382,8 +381,7 @@ namespace eXactScanning
                     {
                         for (int index = 0; index < 31; index++)
                         {
-                            double x = ParseStandard(items[itemIndex++]);
-                            reflectance[index] = x;
+                            reflectance[index] = ParseStandard(items[itemIndex++]);
                         }
                         if (dataSets > 1)
                             switch (pass)
