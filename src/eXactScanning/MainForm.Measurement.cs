@@ -59,23 +59,23 @@ namespace eXactScanning
 
             double density;
             {
-                // Responsivity 1, 2 and 3 select cyan, magenta and yellow; any other value falls
-                // back to visual density.
+                // The cyan, magenta and yellow responses select their densities; any other value
+                // falls back to visual density.
                 switch (responsivityCondition)
                 {
-                    case 1:
+                    case (int)EDensityResponse.CYAN_RESPONSE:
                         {
                             // Cyan
                             density = dsSmp.c;
                             break;
                         }
-                    case 2:
+                    case (int)EDensityResponse.MAGENTA_RESPONSE:
                         {
                             // Magenta
                             density = dsSmp.m;
                             break;
                         }
-                    case 3:
+                    case (int)EDensityResponse.YELLOW_RESPONSE:
                         {
                             // Yellow
                             density = dsSmp.y;

@@ -504,23 +504,23 @@ namespace eXactScanning
         {
             SynchronizedInvokeHelper.ExecuteOnCreateThread(this, () =>
             {
-                // Response selects the ink channel: 0 K, 1 C, 2 M, 3 Y. Any other value leaves the
-                // previous label and value in place.
+                // Response selects the ink channel: visual K, cyan C, magenta M, yellow Y. Any other
+                // value leaves the previous label and value in place.
                 switch (response)
                 {
-                    case 0:
+                    case (int)EDensityResponse.VISUAL_RESPONSE:
                         lblDeltaD.Text = "ΔK:";
                         txtDeltaD.Text = dK.ToString("F3");
                         break;
-                    case 1:
+                    case (int)EDensityResponse.CYAN_RESPONSE:
                         lblDeltaD.Text = "ΔC:";
                         txtDeltaD.Text = dC.ToString("F3");
                         break;
-                    case 2:
+                    case (int)EDensityResponse.MAGENTA_RESPONSE:
                         lblDeltaD.Text = "ΔM:";
                         txtDeltaD.Text = dM.ToString("F3");
                         break;
-                    case 3:
+                    case (int)EDensityResponse.YELLOW_RESPONSE:
                         lblDeltaD.Text = "ΔY:";
                         txtDeltaD.Text = dY.ToString("F3");
                         break;
@@ -534,19 +534,19 @@ namespace eXactScanning
             {
                 switch (response)
                 {
-                    case 0:
+                    case (int)EDensityResponse.VISUAL_RESPONSE:
                         lblDensity.Text = "K :";
                         txtDensity.Text = K.ToString("F2");
                         break;
-                    case 1:
+                    case (int)EDensityResponse.CYAN_RESPONSE:
                         lblDensity.Text = "C :";
                         txtDensity.Text = C.ToString("F2");
                         break;
-                    case 2:
+                    case (int)EDensityResponse.MAGENTA_RESPONSE:
                         lblDensity.Text = "M :";
                         txtDensity.Text = M.ToString("F2");
                         break;
-                    case 3:
+                    case (int)EDensityResponse.YELLOW_RESPONSE:
                         lblDensity.Text = "Y :";
                         txtDensity.Text = Y.ToString("F2");
                         break;
@@ -941,17 +941,17 @@ namespace eXactScanning
             int response = std.DetermineDensityResponse(_densityStatus);
 
             double density;
-            // Responses 1 to 3 choose C, M or Y; any other value falls back to the visual (K)
-            // density, in line with case 0 in SetDensityData.
+            // The cyan, magenta and yellow responses choose C, M or Y; any other value falls back
+            // to the visual (K) density, as the visual response does in SetDensityData.
             switch (response)
             {
-                case 1:
+                case (int)EDensityResponse.CYAN_RESPONSE:
                     density = densities.c;
                     break;
-                case 2:
+                case (int)EDensityResponse.MAGENTA_RESPONSE:
                     density = densities.m;
                     break;
-                case 3:
+                case (int)EDensityResponse.YELLOW_RESPONSE:
                     density = densities.y;
                     break;
                 default:
