@@ -912,14 +912,7 @@ namespace eXactScanning
                     return;
                 }
 
-                if(subStr.Length > 100)
-                {
-                    _filterPosition = EFilterPosition.M0M2M3;
-                }
-                else
-                {
-                    _filterPosition = EFilterPosition.M0M2M3;
-                }
+                _filterPosition = EFilterPosition.M0M2M3;
 
                 // Patch Count
                 int patchCount = 0;
